@@ -1,0 +1,89 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from an empty engine with the game's static state cleared, and ends with no
+// script error caught by the host.
+public abstract class SceneTest : IDisposable {
+
+	protected SceneTest () {
+		Host.Reset();
+		UnityEngine.Random.InitState(1);
+		Inventory.Reset();
+		Inventory.skulls = 0;
+		MapCam.theMap = false;
+		NewspaperCam.theNewspaper = NewspaperCam.newsTimeout = false;
+		NoteCam.theNote = NoteCam.timeout = false;
+		RandomScare.randomScareInProgress = RandomScare.teleportBackTrigger = false;
+		HeartRate.heartShock = false;
+		RandomSteamTimer.RandomSteamBool = false;
+		MusicControl.volDown = MusicControl.musicDown = MusicControl.musicUp = false;
+		VirtualJoystickRegion.VJRnormals = Vector2.zero;
+		Title.showIntroOnce = false;
+	}
+
+	public void Dispose () {
+		Assert.Empty(Host.errors);
+	}
+
+	// Loads a scene of that name made by build, as the engine wakes a loaded scene.
+	protected static void Scene (string name, Action build, int index = 3) {
+		Host.Load(index, name, build);
+	}
+}
+
+// Builders for the parts of a scene that the scripts find by name.
+public static class Rig {
+
+	public static GameObject Make (string name, Transform parent = null, params Type[] components) {
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		foreach (Type t in components) go.AddComponent(t);
+		return go;
+	}
+
+	public static T Add<T> (GameObject go) where T : Component {
+		return Host.Inspect(go.AddComponent<T>());
+	}
+
+	// The player body with its camera, candle, flash and light, as the scenes have it.
+	public static GameObject Player (string name = "ThePlayer") {
+		GameObject body = Make(name, null, typeof(CharacterController), typeof(Health), typeof(Interactions), typeof(RandomScare));
+		body.AddComponent<AudioSource>().clip = new AudioClip("steps", 1f);
+		Make("Dust", body.transform, typeof(ParticleSystem));
+		GameObject cam = Make("Main Camera", body.transform, typeof(Camera), typeof(Shake), typeof(SmoothMouseLook), typeof(UnityStandardAssets.ImageEffects.BlurOptimized));
+		cam.tag = "MainCamera";
+		cam.transform.localPosition = new Vector3(0f, 0.8f, 0f);
+		cam.AddComponent<Animation>().AddClip("player-walk", 1f);
+		Make("Candle", cam.transform, typeof(Candle));
+		Make("Flash", cam.transform, typeof(Light));
+		Make("Light", cam.transform, typeof(Light));
+		return body;
+	}
+
+	// The Game Manager with its displays.
+	public static GameObject Manager () {
+		GameObject gm = Make("Game Manager", null, typeof(TextDisplay), typeof(QuitGame), typeof(Timer), typeof(GameControl));
+		Add<QueryDisplay>(gm);
+		Add<Inventory>(gm);
+		Make("Query Display", null, typeof(Text));
+		Make("Text Display", null, typeof(Text));
+		return gm;
+	}
+
+	public static T Script<T> (string name) where T : Component {
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	public static Health Health { get { return Camera.main.transform.GetComponentInParent<Health>(); } }
+
+	public static GameObject Floor (Vector3 at) {
+		GameObject floor = Make("Floor");
+		floor.transform.position = at;
+		floor.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
+		return floor;
+	}
+}
