@@ -13,7 +13,7 @@ public class CameraFade : MonoBehaviour {
 	protected bool fadeIn;
 	protected float fadeDuration;
 	protected float fadeDelay;
-	protected float fadeTimer;
+	protected float fadeStart;
 	protected Action fadeFinish;
 
 	public static void StartAlphaFade (Color colour, bool isFadeIn, float duration, float delay, Action onFinish = null) {
@@ -31,22 +31,21 @@ public class CameraFade : MonoBehaviour {
 		fade.fadeIn = isFadeIn;
 		fade.fadeDuration = duration;
 		fade.fadeDelay = delay;
-		fade.fadeTimer = 0;
+		fade.fadeStart = Time.time;
 		fade.fadeFinish = onFinish;
 	}
 
 	// How much of the colour covers the screen, from 0 to 1
 	public float alpha {
 		get {
-			float t = fadeDuration > 0 ? Mathf.Clamp((fadeTimer - fadeDelay) / fadeDuration, 0, 1) : 1;
+			float t = fadeDuration > 0 ? Mathf.Clamp((Time.time - fadeStart - fadeDelay) / fadeDuration, 0, 1) : 1;
 			return fadeIn ? 1 - t : t;
 		}
 	}
 
 	void Update () {
-		fadeTimer += Time.deltaTime;
 		// The callback is cleared before it runs, so it runs once even if it starts a new fade
-		if(fadeFinish != null && fadeTimer >= fadeDelay + fadeDuration){
+		if(fadeFinish != null && Time.time >= fadeStart + fadeDelay + fadeDuration){
 			Action finish = fadeFinish;
 			fadeFinish = null;
 			finish();

@@ -7,8 +7,8 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime { get { return Host.frameTime; } }
-		public static float time { get { return (float)Host.time; } }
-		public static float timeSinceLevelLoad { get { return (float)(Host.time - Host.levelLoadTime); } }
+		public static float time { get { return (float)(Host.frames / 50.0); } }
+		public static float timeSinceLevelLoad { get { return (float)((Host.frames - Host.levelLoadFrame) / 50.0); } }
 	}
 
 	public static class Debug {
