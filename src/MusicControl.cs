@@ -71,12 +71,11 @@ public class MusicControl : MonoBehaviour
 			}
 		}
 		
-		// Level 7 reuses the level 6 clip; level07Ambience is never assigned here.
 		if(PlayerPrefs.GetInt("Level") == 7)
 		{
 			if(Application.loadedLevelName == "Dungeon")
 			{
-				transform.GetComponent<AudioSource>().clip = level06Ambience as AudioClip;
+				transform.GetComponent<AudioSource>().clip = level07Ambience as AudioClip;
 				transform.GetComponent<AudioSource>().Stop();
 			}
 		}

@@ -65,6 +65,9 @@ public class SmoothMouseLook : MonoBehaviour
 					thePlayer = GameObject.Find("ThePlayer02");
 				}
 			}
+
+			thePlayer.transform.localRotation = xQuaternion;
+			transform.localRotation = originalRotation * yQuaternion;
 		}	
 	
 		else if (axes == RotationAxes.MouseX)
