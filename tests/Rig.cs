@@ -78,12 +78,20 @@ public static class Rig {
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
+	// Presses and lets go of an input button, one frame each.
+	public static void Tap (string button) {
+		Host.HoldButton(button);
+		Host.Frame();
+		Host.ReleaseButton(button);
+		Host.Frame();
+	}
+
 	public static Health Health { get { return Camera.main.transform.GetComponentInParent<Health>(); } }
 
 	public static GameObject Floor (Vector3 at) {
 		GameObject floor = Make("Floor");
 		floor.transform.position = at;
-		floor.AddComponent<BoxCollider>().size = new Vector3(100f, 1f, 100f);
+		floor.AddComponent<BoxCollider>().size = new Vector3(1000f, 1f, 1000f);
 		return floor;
 	}
 }
