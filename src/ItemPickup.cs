@@ -223,6 +223,7 @@ public class ItemPickup : MonoBehaviour
 					}
 					// The object is destroyed, so each item is counted only once.
 					Destroy(this.gameObject);
+					return;
 				}
 			}
 		}
