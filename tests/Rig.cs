@@ -40,7 +40,11 @@ public static class Rig {
 
 	public static GameObject Make (string name, Transform parent = null, params Type[] components) {
 		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
+		if (parent != null) {
+			go.transform.parent = parent;
+			go.transform.localPosition = Vector3.zero;
+			go.transform.localRotation = Quaternion.identity;
+		}
 		foreach (Type t in components) go.AddComponent(t);
 		return go;
 	}
