@@ -6,16 +6,6 @@ using Xunit;
 // Jobs 23 to 27: doors, chests, drawers, picking up items and the item spawner.
 public class ItemTests : SceneTest {
 
-	static void Level (string scene, int level, System.Action build) {
-		PlayerPrefs.SetInt("Level", level);
-		Scene(scene, () => {
-			Rig.Player(scene == "Dungeon" ? "ThePlayer" : "ThePlayer02").transform.position = new Vector3(0f, 1f, 0f);
-			Rig.Manager();
-			build();
-		});
-		Host.Frame();
-	}
-
 	static Door MakeDoor (int room, string name = "Wood Door", bool locked = true) {
 		GameObject pivot = Rig.Make("Pivot");
 		pivot.AddComponent<Animation>().AddClip("wood-door-open", 1f);

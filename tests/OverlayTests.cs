@@ -6,16 +6,6 @@ using Xunit;
 // newspaper and note overlays and the touch buttons.
 public class OverlayTests : SceneTest {
 
-	static void Level (string scene, int level, System.Action build) {
-		PlayerPrefs.SetInt("Level", level);
-		Scene(scene, () => {
-			Rig.Player(scene == "Dungeon" ? "ThePlayer" : "ThePlayer02");
-			Rig.Manager();
-			build();
-		});
-		Host.Frame();
-	}
-
 	[Fact]
 	public void MenuSavesAndExitsOrCloses () {
 		Level("Main", 3, () => { });

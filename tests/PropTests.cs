@@ -4,16 +4,6 @@ using Xunit;
 // Jobs 35 and 36: the props the player switches, and the ambience set by level.
 public class PropTests : SceneTest {
 
-	static void Level (string scene, int level, System.Action build) {
-		PlayerPrefs.SetInt("Level", level);
-		Scene(scene, () => {
-			Rig.Player(scene == "Dungeon" ? "ThePlayer" : "ThePlayer02").transform.position = new Vector3(0f, 1f, 0f);
-			Rig.Manager();
-			build();
-		});
-		Host.Frame();
-	}
-
 	static AudioSource Source (GameObject go, string clip) {
 		AudioSource source = go.AddComponent<AudioSource>();
 		source.clip = new AudioClip(clip, 30f);

@@ -33,6 +33,18 @@ public abstract class SceneTest : IDisposable {
 	protected static void Scene (string name, Action build, int index = 3) {
 		Host.Load(index, name, build);
 	}
+
+	// A level of a scene with the player standing at the origin, the Game Manager and what build
+	// adds, run for one frame.
+	protected static void Level (string scene, int level, Action build) {
+		PlayerPrefs.SetInt("Level", level);
+		Scene(scene, () => {
+			Rig.Player(scene == "Dungeon" ? "ThePlayer" : "ThePlayer02").transform.position = new Vector3(0f, 1f, 0f);
+			Rig.Manager();
+			build();
+		});
+		Host.Frame();
+	}
 }
 
 // Builders for the parts of a scene that the scripts find by name.

@@ -5,16 +5,6 @@ using Xunit;
 // Jobs 33 and 34: the story scares and the ambient scares.
 public class ScareTests : SceneTest {
 
-	static void Level (string scene, int level, System.Action build) {
-		PlayerPrefs.SetInt("Level", level);
-		Scene(scene, () => {
-			Rig.Player(scene == "Dungeon" ? "ThePlayer" : "ThePlayer02").transform.position = new Vector3(0f, 1f, 0f);
-			Rig.Manager();
-			build();
-		});
-		Host.Frame();
-	}
-
 	static Collider Player { get { return Camera.main.transform.parent.GetComponent<Collider>(); } }
 
 	static T Trigger<T> (string name) where T : Component {

@@ -83,8 +83,7 @@ namespace UnityEngine {
 
 	public class AnimationState {
 		public float speed = 1f;
-		public float length;
-		public float time;
+		internal float length, time;
 		internal bool playing;
 		internal string endEvent;
 	}

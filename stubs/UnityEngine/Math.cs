@@ -64,8 +64,6 @@ namespace UnityEngine {
 			normal = normal.normalized;
 			tangent = (tangent - normal * Dot(tangent, normal)).normalized;
 		}
-
-		public override string ToString () { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
 	}
 
 	public struct Quaternion {
@@ -89,11 +87,6 @@ namespace UnityEngine {
 		public static Quaternion Euler (Vector3 e) { return Euler(e.x, e.y, e.z); }
 
 		public static Quaternion Inverse (Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-
-		public static float Angle (Quaternion a, Quaternion b) {
-			float d = MathF.Min(MathF.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w), 1f);
-			return d > 0.999999f ? 0f : MathF.Acos(d) * 2f * Mathf.Rad2Deg;
-		}
 
 		// Euler angles in the 0 to 360 range, undoing Euler's z, x, y order.
 		public Vector3 eulerAngles {
@@ -146,8 +139,6 @@ namespace UnityEngine {
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 
 		public static implicit operator Color (Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-
-		public override string ToString () { return "RGBA(" + r.ToString("0.000") + ", " + g.ToString("0.000") + ", " + b.ToString("0.000") + ", " + a.ToString("0.000") + ")"; }
 	}
 
 	public struct Color32 {

@@ -59,8 +59,6 @@ namespace UnityEngine {
 			if (!asset) Host.objects.Add(this);
 		}
 
-		public GameObject () : this("New Game Object") { }
-
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }

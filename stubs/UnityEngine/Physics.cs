@@ -55,9 +55,7 @@ namespace UnityEngine {
 		public Vector3 point;
 	}
 
-	public struct Ray {
-		public Vector3 origin, direction;
-	}
+	public struct Ray { }
 
 	public struct RaycastHit {
 		public Collider collider;
