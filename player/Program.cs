@@ -44,6 +44,7 @@ public static class Program {
 			}
 			if (Over()) break;
 			Print("> " + action);
+			settled = 0f;
 			if (action == "escape") Host.PressKey("escape");
 			else if (action == "click") Host.ClickMouse();
 			else Host.Click(action);
