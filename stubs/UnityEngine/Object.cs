@@ -24,9 +24,10 @@ namespace UnityEngine {
 
 		public static void Destroy (Object obj) { Host.destroyQueue.Add(obj); }
 
-		// Copies a GameObject with its children and components, named "X(Clone)".
+		// Copies a GameObject (what the scripts make) with its children and components, named
+		// "X(Clone)".
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = (GameObject)original;
 			Host.suspendWake++;
 			GameObject copy;
 			try {
@@ -38,7 +39,7 @@ namespace UnityEngine {
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Host.WakeTree(copy);
-			return original is GameObject ? (Object)copy : copy.GetComponent(original.GetType());
+			return copy;
 		}
 	}
 
