@@ -38,19 +38,16 @@ public class ElevatorTests : SceneTest {
 	}
 
 	static void Level (int level, string scene = "Dungeon", System.Action build = null) {
-		PlayerPrefs.SetInt("Level", level);
-		Scene(scene, () => {
+		SceneTest.Level(scene, level, () => {
 			Rig.Floor(new Vector3(0f, -0.5f, 10f));
-			GameObject body = Rig.Player(scene == "Dungeon" ? "ThePlayer" : "ThePlayer02");
+			GameObject body = GameObject.Find(scene == "Dungeon" ? "ThePlayer" : "ThePlayer02");
 			body.transform.position = new Vector3(0f, 1f, 10f);
 			Rig.Add<FPSWalkerEnhanced>(body);
-			Rig.Manager();
 			Rig.Make("DynamicMap");
 			Shaft("Entrance", false, level == 9 ? 0.2f : 8f);
 			Shaft("Exit", true, 0.2f);
 			if (build != null) build();
 		});
-		Host.Frame();
 	}
 
 	static Elevator Car (string shaft) { return GameObject.Find(shaft).transform.Find("Elevator").GetComponent<Elevator>(); }
@@ -187,7 +184,6 @@ public class ElevatorTests : SceneTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("totalFilm"));
 		Assert.Equal(5, PlayerPrefs.GetInt("Level"));
 
-		PlayerPrefs.SetInt("Level", 4);
 		Level(4);
 		Inventory.artifact = 1;
 		ExitWithWheel();

@@ -16,16 +16,12 @@ public class EnemyTests : SceneTest {
 	}
 
 	static T Level<T> (int level, string name, Vector3 at, System.Action<GameObject> build, params System.Type[] parts) where T : Component {
-		PlayerPrefs.SetInt("Level", level);
-		Scene("Dungeon", () => {
-			Rig.Player().transform.position = new Vector3(0f, 1f, 0f);
-			Rig.Manager();
+		T script = null;
+		Level("Dungeon", level, () => {
 			GameObject enemy = Enemy(name, at, parts);
 			build(enemy);
-			Rig.Add<T>(enemy);
+			script = Rig.Add<T>(enemy);
 		});
-		T script = Rig.Script<T>(name);
-		Host.Frame();
 		return script;
 	}
 

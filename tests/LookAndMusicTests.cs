@@ -45,7 +45,7 @@ public class LookAndMusicTests : SceneTest {
 
 	static MusicControl Music (string scene, int level) {
 		PlayerPrefs.SetInt("Level", level);
-		Host.Load(3, scene, () => {
+		Scene(scene, () => {
 			GameObject music = new GameObject("Music");
 			music.AddComponent<AudioSource>().clip = new AudioClip("placed", 60f);
 			Host.Inspect(music.AddComponent<MusicControl>());

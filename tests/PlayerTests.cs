@@ -4,17 +4,14 @@ using Xunit;
 // Jobs 12 and 14: walking, camera shake and the player stage.
 public class PlayerTests : SceneTest {
 
-	static FPSWalkerEnhanced Walker (string scene, int level, string player = "ThePlayer") {
-		PlayerPrefs.SetInt("Level", level);
-		Scene(scene, () => {
+	static FPSWalkerEnhanced Walker (string scene, int level) {
+		FPSWalkerEnhanced walker = null;
+		Level(scene, level, () => {
 			Rig.Floor(new Vector3(0f, -0.5f, 0f));
-			Rig.Manager();
-			GameObject body = Rig.Player(player);
-			body.transform.position = new Vector3(0f, 1f, 0f);
-			Rig.Add<FPSWalkerEnhanced>(body);
+			walker = Rig.Add<FPSWalkerEnhanced>(GameObject.Find(scene == "Dungeon" ? "ThePlayer" : "ThePlayer02"));
 		});
-		Host.Run(0.04f);
-		return GameObject.Find(player).GetComponent<FPSWalkerEnhanced>();
+		Host.Frame();
+		return walker;
 	}
 
 	[Fact]
@@ -74,7 +71,7 @@ public class PlayerTests : SceneTest {
 	[InlineData("End", 8, "onGrass", "footstepsGrass")]
 	[InlineData("End", 8, "", "footstepsStone")]
 	public void FootstepsSoundOfTheSceneLevelAndSurface (string scene, int level, string surface, string clip) {
-		FPSWalkerEnhanced walker = Walker(scene, level, scene == "Dungeon" ? "ThePlayer" : "ThePlayer02");
+		FPSWalkerEnhanced walker = Walker(scene, level);
 		Interactions interactions = walker.GetComponent<Interactions>();
 		if (surface != "") typeof(Interactions).GetField(surface).SetValue(interactions, true);
 		Host.Frame();
@@ -83,7 +80,7 @@ public class PlayerTests : SceneTest {
 
 	[Fact]
 	public void LandingSoundsByScene () {
-		FPSWalkerEnhanced walker = Walker("End", 8, "ThePlayer02");
+		FPSWalkerEnhanced walker = Walker("End", 8);
 		walker.transform.position = new Vector3(0f, 2f, 0f);
 		Host.Run(1f);
 		Assert.Contains("jumpLandStone", Host.sounds);
