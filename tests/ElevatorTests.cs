@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Jobs 15 to 22: the elevators and the level flow.
@@ -51,10 +50,6 @@ public class ElevatorTests : SceneTest {
 	}
 
 	static Elevator Car (string shaft) { return GameObject.Find(shaft).transform.Find("Elevator").GetComponent<Elevator>(); }
-	static string Goal { get { return Rig.Script<Text>("Text Display").text; } }
-	static string Thought { get { return Rig.Script<Text>("Query Display").text; } }
-	static System.Collections.Generic.List<string> Goals { get { return Rig.Script<TextDisplay>("Game Manager").foundNotes; } }
-	static System.Collections.Generic.List<string> Thoughts { get { return Rig.Script<QueryDisplay>("Game Manager").foundNotes; } }
 
 	[Fact]
 	public void ArrivalRidesDownThenSetsTheLevelsGoal () {
@@ -391,7 +386,7 @@ public class ElevatorTests : SceneTest {
 		Host.Frame();
 		Assert.False(GameObject.Find("Elevator Door").GetComponent<Collider>().enabled);
 		Assert.Equal("What is in Room 313 I wonder...", Thought);
-		Assert.Empty(Rig.Script<QueryDisplay>("Game Manager").foundNotes);
+		Assert.Empty(Thoughts);
 
 		PlayerPrefs.SetInt("Level2Scare", 1);
 		Level(2, "Main", () => {
@@ -415,7 +410,7 @@ public class ElevatorTests : SceneTest {
 		ExitBlocker blocker = Rig.Script<ExitBlocker>("Blocker");
 		Assert.False(blocker.BlockerTrigger);
 		Assert.True(blocker.BlockerTrigger02);
-		Assert.Equal(new[] { "I need to restore power on this floor...", "Where's the Staff Room?" }, Rig.Script<QueryDisplay>("Game Manager").foundNotes);
+		Assert.Equal(new[] { "I need to restore power on this floor...", "Where's the Staff Room?" }, Thoughts);
 		Assert.False(GameObject.Find("Elevator Door").GetComponent<Collider>().enabled);
 	}
 

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 // Jobs 23 to 27: doors, chests, drawers, picking up items and the item spawner.
@@ -17,8 +15,6 @@ public class ItemTests : SceneTest {
 		door.locked = locked;
 		return door;
 	}
-
-	static List<string> Thoughts { get { return Rig.Script<QueryDisplay>("Game Manager").foundNotes; } }
 
 	[Fact]
 	public void Room313OpensForItsScareAndOtherRoomsAreLocked () {
@@ -254,7 +250,7 @@ public class ItemTests : SceneTest {
 		Assert.Null(GameObject.Find("Candle Item"));
 		Assert.Equal(1, Inventory.candles);
 		Assert.Equal(1, PlayerPrefs.GetInt("totalCandlesFound"));
-		Assert.Equal("Press TOP-LEFT to Use Candle", Rig.Script<Text>("Text Display").text);
+		Assert.Equal("Press TOP-LEFT to Use Candle", Goal);
 		Assert.Single(Host.sounds.FindAll(s => s == "pickupSound"));
 	}
 
@@ -283,10 +279,10 @@ public class ItemTests : SceneTest {
 		Host.Run(2f);
 		Assert.NotNull(GameObject.Find("Candle Item"));
 		Assert.Equal(6, Inventory.candles);
-		Assert.Equal("I can only carry 6 candles", Rig.Script<Text>("Query Display").text);
+		Assert.Equal("I can only carry 6 candles", Thought);
 		Host.Run(7f);
 		Assert.Empty(Thoughts);
-		Assert.Equal("", Rig.Script<Text>("Query Display").text);
+		Assert.Equal("", Thought);
 	}
 
 	[Fact]
@@ -336,7 +332,7 @@ public class ItemTests : SceneTest {
 		Host.Run(2f);
 		Assert.Null(GameObject.Find("Note Item"));
 		Assert.Equal(1, Inventory.notes);
-		Assert.Equal("NOTE 1 FOUND", Rig.Script<Text>("Text Display").text);
+		Assert.Equal("NOTE 1 FOUND", Goal);
 	}
 
 	static Transform Spawner (string container, string item, string loot) {

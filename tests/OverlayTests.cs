@@ -172,8 +172,8 @@ public class OverlayTests : SceneTest {
 		Rig.Tap("Map");
 		Rig.Tap("Map");
 		Assert.False(MapCam.theMap);
-		Assert.Equal("Wait until you get off the elevator...", Rig.Script<Text>("Query Display").text);
-		Assert.Empty(Rig.Script<QueryDisplay>("Game Manager").foundNotes);
+		Assert.Equal("Wait until you get off the elevator...", Thought);
+		Assert.Empty(Thoughts);
 		interactions.onElevator = false;
 		NoteCam.theNote = true;
 		Rig.Tap("Map");

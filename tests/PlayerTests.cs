@@ -52,13 +52,13 @@ public class PlayerTests : SceneTest {
 		Assert.Equal(1, PlayerPrefs.GetInt("totalBreath"));
 		Assert.True(HeartRate.heartShock);
 		Assert.InRange(GameObject.Find("CameraFade").GetComponent<CameraFade>().alpha, 0.9f, 1f);
-		Assert.Equal("Don't forget to save your stamina", Rig.Script<UnityEngine.UI.Text>("Text Display").text);
+		Assert.Equal("Don't forget to save your stamina", Goal);
 		Assert.Equal(walker.walkSpeed, walker.speed);
 		Host.Run(20.2f);
 		Assert.Equal(walker.runSpeed, walker.speed);
 		Host.Run(12.6f);
 		Assert.Equal(2, PlayerPrefs.GetInt("totalBreath"));
-		Assert.Equal("", Rig.Script<UnityEngine.UI.Text>("Text Display").text);
+		Assert.Equal("", Goal);
 	}
 
 	[Theory]

@@ -157,7 +157,7 @@ public class PropTests : SceneTest {
 		projector.projectorSwitch();
 		Assert.True(GameObject.Find("Strip").GetComponent<Renderer>().enabled);
 		Assert.Contains("fitReelSound", Host.sounds);
-		Assert.Equal(new[] { "The film seems to fit perfectly...", "I should turn it on to view it" }, Rig.Script<QueryDisplay>("Game Manager").foundNotes);
+		Assert.Equal(new[] { "The film seems to fit perfectly...", "I should turn it on to view it" }, Thoughts);
 		Assert.False(projector.GetComponent<AudioSource>().isPlaying);
 		projector.projectorSwitch();
 		Assert.True(projector.GetComponent<AudioSource>().isPlaying);
@@ -179,7 +179,7 @@ public class PropTests : SceneTest {
 		FilmProjector projector = Projector(3);
 		projector.projectorSwitch();
 		projector.projectorSwitch();
-		Assert.Equal(new[] { "Looks like a film projector...", "If only I had some film to view..." }, Rig.Script<QueryDisplay>("Game Manager").foundNotes);
+		Assert.Equal(new[] { "Looks like a film projector...", "If only I had some film to view..." }, Thoughts);
 		Assert.False(GameObject.Find("Strip").GetComponent<Renderer>().enabled);
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -45,6 +46,12 @@ public abstract class SceneTest : IDisposable {
 		});
 		Host.Frame();
 	}
+
+	// The Game Manager's queues of thoughts and goals, and the lines shown from them.
+	protected static List<string> Thoughts { get { return Rig.Script<QueryDisplay>("Game Manager").foundNotes; } }
+	protected static List<string> Goals { get { return Rig.Script<TextDisplay>("Game Manager").foundNotes; } }
+	protected static string Thought { get { return Rig.Script<Text>("Query Display").text; } }
+	protected static string Goal { get { return Rig.Script<Text>("Text Display").text; } }
 }
 
 // Builders for the parts of a scene that the scripts find by name.

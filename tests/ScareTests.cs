@@ -38,9 +38,9 @@ public class ScareTests : SceneTest {
 		Assert.Null(GameObject.Find("Mary Idle Vanish"));
 		Assert.False(GameObject.Find("Room 311").transform.Find("Mary Idle").gameObject.activeSelf);
 		Assert.True(GameObject.Find("311 Blocker").GetComponent<AudioSource>().isPlaying);
-		Assert.Equal(new[] { "", "YOU HAVE THE KEY TO THE STAFF ROOM" }, Rig.Script<TextDisplay>("Game Manager").foundNotes);
+		Assert.Equal(new[] { "", "YOU HAVE THE KEY TO THE STAFF ROOM" }, Goals);
 		Enter(trigger);
-		Assert.Equal(2, Rig.Script<QueryDisplay>("Game Manager").foundNotes.Count);
+		Assert.Equal(2, Thoughts.Count);
 	}
 
 	[Fact]
