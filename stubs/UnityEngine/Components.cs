@@ -86,6 +86,8 @@ namespace UnityEngine {
 		internal float length, time;
 		internal bool playing;
 		internal string endEvent;
+
+		internal AnimationState Copy () { return (AnimationState)MemberwiseClone(); }
 	}
 
 	public class Animation : Behaviour {
@@ -147,7 +149,8 @@ namespace UnityEngine {
 
 		internal override Component Clone () {
 			Animation a = (Animation)base.Clone();
-			a.states = new Dictionary<string, AnimationState>(states);
+			a.states = new Dictionary<string, AnimationState>();
+			foreach (KeyValuePair<string, AnimationState> s in states) a.states[s.Key] = s.Value.Copy();
 			return a;
 		}
 	}
