@@ -73,12 +73,25 @@ namespace UnityEngine {
 		}
 	}
 
+	// Loops unless the host sets loop off; then it stops after its duration.
 	public class ParticleSystem : Component {
+		float played;
+
+		public bool loop = true;
+		public float duration = 5f;
+
 		public bool isPlaying { get; private set; }
 
-		public void Play () { isPlaying = true; }
+		public void Play () { isPlaying = true; played = 0f; }
 		public void Stop () { isPlaying = false; }
 		public void Clear () { }
+
+		internal override void Tick () {
+			if (isPlaying && !loop) {
+				played += Time.deltaTime;
+				if (played >= duration) Stop();
+			}
+		}
 	}
 
 	public class AnimationState {
