@@ -207,11 +207,11 @@ public class ScareTests : SceneTest {
 	}
 
 	[Fact]
-	public void FenceSteamBlowsWhenItsTimerIsDownAndMakesStepsMetal () {
+	public void FenceSteamBlowsEachTimeItsTimerIsDownAndMakesStepsMetal () {
 		Level("Dungeon", 6, () => {
 			GameObject fence = Rig.Make("Fence");
 			fence.AddComponent<AudioSource>().clip = new AudioClip("hiss", 3f);
-			Rig.Make("Steam", fence.transform, typeof(ParticleSystem));
+			Rig.Make("Steam", fence.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>().loop = false;
 			Rig.Make("Fence Trigger", fence.transform, typeof(Renderer), typeof(BoxCollider), typeof(FenceSteam)).transform.position = new Vector3(0f, 1f, 2f);
 		});
 		GameObject trigger = GameObject.Find("Fence Trigger");
@@ -226,27 +226,42 @@ public class ScareTests : SceneTest {
 		Assert.True(GameObject.Find("Steam").GetComponent<ParticleSystem>().isPlaying);
 		Assert.True(GameObject.Find("Fence").GetComponent<AudioSource>().isPlaying);
 		Assert.InRange(interactions.fenceSteamTimer, 180f, 240f);
+		Host.Run(240f);
+		Assert.False(GameObject.Find("Steam").GetComponent<ParticleSystem>().isPlaying);
+		Enter(trigger.GetComponent<FenceSteam>(), "OnTriggerStay");
+		Assert.True(GameObject.Find("Steam").GetComponent<ParticleSystem>().isPlaying);
 		Enter(trigger.GetComponent<FenceSteam>(), "OnTriggerExit");
 		Assert.False(interactions.onFenceSteam);
 	}
 
+	static ParticleSystem Vent (string name, float x) {
+		GameObject vent = Rig.Make(name, null, typeof(Renderer), typeof(Steam));
+		vent.transform.position = new Vector3(x, 1.5f, 2f);
+		vent.AddComponent<AudioSource>().clip = new AudioClip("steam", 3f);
+		vent.GetComponent<Steam>().myLayerMask = 1;
+		return Rig.Make("Steam", vent.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+	}
+
 	[Fact]
-	public void SteamVentBurstsNearbyAfterTwoMinutesAndHoldsTheOthers () {
+	public void SteamVentsNearbyBurstInTurnAfterTwoMinutes () {
+		// Under this seed the second vent's turn comes while the first one's burst holds it off.
+		UnityEngine.Random.InitState(10);
+		ParticleSystem one = null, two = null;
 		Level("Dungeon", 1, () => {
 			Rig.Floor(new Vector3(0f, -0.5f, 0f));
 			Rig.Add<FPSWalkerEnhanced>(GameObject.Find("ThePlayer")).walkSpeed = 1f;
-			GameObject vent = Rig.Make("Vent", null, typeof(Renderer), typeof(Steam));
-			vent.transform.position = new Vector3(0f, 1.5f, 2f);
-			vent.AddComponent<AudioSource>().clip = new AudioClip("steam", 3f);
-			vent.GetComponent<Steam>().myLayerMask = 1;
-			Rig.Make("Steam", vent.transform, typeof(ParticleSystem));
+			one = Vent("Vent 1", 0.5f);
+			two = Vent("Vent 2", -0.5f);
 		});
 		Host.Run(119f);
-		Assert.False(RandomSteamTimer.RandomSteamBool);
-		Host.Run(80f);
-		Assert.True(RandomSteamTimer.RandomSteamBool);
-		Assert.True(GameObject.Find("Steam").GetComponent<ParticleSystem>().isPlaying);
+		Assert.False(one.isPlaying || two.isPlaying);
+		Host.Run(15f);
+		Assert.True(one.isPlaying && RandomSteamTimer.RandomSteamBool);
 		Assert.Contains("steam", Host.sounds);
+		Host.Run(3f);
+		Assert.False(two.isPlaying);
+		Host.Run(300f);
+		Assert.True(two.isPlaying);
 	}
 
 	static List<AudioClip> Clips (string name) {
