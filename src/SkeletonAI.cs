@@ -61,7 +61,7 @@ public class SkeletonAI : MonoBehaviour {
 		}
 
 		// shockTimer is pinned to exactly 0 once expired so the == 0 checks below can pass.
-		if(shockTimer >= 0.0f)
+		if(shockTimer > 0.0f)
 		{
 			shockTimer -= 1.0f * Time.deltaTime;
 		}

@@ -177,6 +177,8 @@ public class EnemyTests : SceneTest {
 		Host.Frame();
 		Assert.True(skeleton.angleMatchMove);
 		Assert.Equal(1, skeleton.skeletonAction);
+		Host.Frame();
+		Assert.Equal(1, skeleton.skeletonAction);
 		skeleton.GetComponent<AIPath>().canMove = false;
 		skeleton.transform.position = new Vector3(0f, 1f, 1.1f);
 		skeleton.transform.eulerAngles = new Vector3(0f, 180f, 0f);
