@@ -489,7 +489,7 @@ public class Elevator : MonoBehaviour{
 							}
 
 							//set quickest dungeon time
-							if(Time.timeSinceLevelLoad <= PlayerPrefs.GetFloat("quickestDungeonTime")){
+							if(Time.timeSinceLevelLoad <= PlayerPrefs.GetFloat("quickestDungeonTime", Mathf.Infinity)){
 								PlayerPrefs.SetFloat("quickestDungeonTime",Time.timeSinceLevelLoad);
 							}
 
@@ -609,7 +609,7 @@ public class Elevator : MonoBehaviour{
 								}
 								
 								//set quickest dungeon time
-								if(Time.timeSinceLevelLoad <= PlayerPrefs.GetFloat("quickestDungeonTime")){
+								if(Time.timeSinceLevelLoad <= PlayerPrefs.GetFloat("quickestDungeonTime", Mathf.Infinity)){
 									PlayerPrefs.SetFloat("quickestDungeonTime",Time.timeSinceLevelLoad);
 								}
 

@@ -267,13 +267,13 @@ public class Title : MonoBehaviour {
 							GUI.Box(new Rect(Screen.width-400, Screen.height/2-50, 400, 50), "Quickest Time to Escape Dungeon", subtitleRedBoldStyle);
 							// Infinity is the "no record yet" value for quickest times, since any
 							// real time compares lower.
-							if(PlayerPrefs.GetFloat("quickestDungeonTime")!=Mathf.Infinity){ GUI.Box(new Rect(Screen.width-400, Screen.height/2, 400, 50), Mathf.FloorToInt(PlayerPrefs.GetFloat("quickestDungeonTime")/3600)+" hours "+Mathf.FloorToInt(PlayerPrefs.GetFloat("quickestDungeonTime")%3600/60)+" mins "+Mathf.FloorToInt((PlayerPrefs.GetFloat("quickestDungeonTime")%3600)%60)+" secs", subtitleRedStyle); }
+							if(PlayerPrefs.GetFloat("quickestDungeonTime", Mathf.Infinity)!=Mathf.Infinity){ GUI.Box(new Rect(Screen.width-400, Screen.height/2, 400, 50), Mathf.FloorToInt(PlayerPrefs.GetFloat("quickestDungeonTime")/3600)+" hours "+Mathf.FloorToInt(PlayerPrefs.GetFloat("quickestDungeonTime")%3600/60)+" mins "+Mathf.FloorToInt((PlayerPrefs.GetFloat("quickestDungeonTime")%3600)%60)+" secs", subtitleRedStyle); }
 							else{ GUI.Box(new Rect(Screen.width-400, Screen.height/2, 400, 50), "-- hours -- mins -- secs", subtitleRedStyle); }
 							GUI.Box(new Rect(Screen.width-400, Screen.height/2, 400, 50), "Deaths", subtitleRedBoldStyle);
 							GUI.Box(new Rect(Screen.width-400, Screen.height/2+50, 400, 50), PlayerPrefs.GetInt("totalDeaths").ToString("n0")+" times", subtitleRedStyle);
 							GUI.Box(new Rect(Screen.width-400, Screen.height/2+50, 400, 50), "Quickest Death in the Dungeon", subtitleRedBoldStyle);
 							// Same Infinity rule as the quickest escape time.
-							if(PlayerPrefs.GetFloat("quickestDeathTime")!=Mathf.Infinity){ GUI.Box(new Rect(Screen.width-400, Screen.height/2+100, 400, 50), Mathf.FloorToInt(PlayerPrefs.GetFloat("quickestDeathTime")/3600)+" hours "+Mathf.FloorToInt(PlayerPrefs.GetFloat("quickestDeathTime")%3600/60)+" mins "+Mathf.FloorToInt((PlayerPrefs.GetFloat("quickestDeathTime")%3600)%60)+" secs", subtitleRedStyle); }
+							if(PlayerPrefs.GetFloat("quickestDeathTime", Mathf.Infinity)!=Mathf.Infinity){ GUI.Box(new Rect(Screen.width-400, Screen.height/2+100, 400, 50), Mathf.FloorToInt(PlayerPrefs.GetFloat("quickestDeathTime")/3600)+" hours "+Mathf.FloorToInt(PlayerPrefs.GetFloat("quickestDeathTime")%3600/60)+" mins "+Mathf.FloorToInt((PlayerPrefs.GetFloat("quickestDeathTime")%3600)%60)+" secs", subtitleRedStyle); }
 							else{ GUI.Box(new Rect(Screen.width-400, Screen.height/2+100, 400, 50), "-- hours -- mins -- secs", subtitleRedStyle); }
 							GUI.Box(new Rect(Screen.width-400, Screen.height/2+100, 400, 50), "Chests", subtitleRedBoldStyle);
 							GUI.Box(new Rect(Screen.width-400, Screen.height/2+150, 400, 50), PlayerPrefs.GetInt("totalChests").ToString("n0")+" opened", subtitleRedStyle);

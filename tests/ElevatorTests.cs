@@ -116,6 +116,7 @@ public class ElevatorTests : SceneTest {
 		Assert.Equal(3, PlayerPrefs.GetInt("Level"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level2Newspaper"));
 		Assert.InRange(PlayerPrefs.GetFloat("longestDungeonTime"), 20f, 20.2f);
+		Assert.InRange(PlayerPrefs.GetFloat("quickestDungeonTime"), 20f, 20.2f);
 		Assert.Equal(0, Inventory.artifact);
 	}
 

@@ -41,14 +41,13 @@ public class ScreensTests : SceneTest {
 	public void JournalShowsTimesAndDashesWhereThereIsNoRecord () {
 		PlayerPrefs.SetFloat("totalTime", 3725f);
 		PlayerPrefs.SetFloat("quickestDungeonTime", 65f);
-		PlayerPrefs.SetFloat("quickestDeathTime", Mathf.Infinity);
 		OpenTitle();
 		Host.Click("Personal Journal");
 		Host.Run(0.04f);
 		Assert.Contains("Personal Journal", Host.texts);
 		Assert.Contains("1 hours 2 mins 5 secs", Host.texts);
 		Assert.Contains("0 hours 1 mins 5 secs", Host.texts);
-		// No longest escape (0), no quickest death (Infinity), no running time (0)
+		// No longest escape (0), no quickest death (never saved), no running time (0)
 		Assert.Equal(3, Host.texts.FindAll(t => t == "-- hours -- mins -- secs").Count);
 		Host.Click("Back");
 		Host.Run(0.04f);

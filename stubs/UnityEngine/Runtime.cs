@@ -27,9 +27,9 @@ namespace UnityEngine {
 			return values.TryGetValue(key, out v) && v is int ? (int)v : 0;
 		}
 
-		public static float GetFloat (string key) {
+		public static float GetFloat (string key, float defaultValue = 0f) {
 			object v;
-			return values.TryGetValue(key, out v) && v is float ? (float)v : 0f;
+			return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
 		}
 
 		public static void SetInt (string key, int value) { values[key] = value; }
