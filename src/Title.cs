@@ -161,9 +161,7 @@ public class Title : MonoBehaviour {
 							if(GUI.Button(new Rect(Screen.width-400, Screen.height/2, 400, 50), "Continue Game", subtitleGreyStyle)){} // Greyed out continue button
 						}
 						// Hell Mode button - only shows after hell mode unlocked
-						if(GameObject.Find("Game Manager").GetComponent<GameControl>().hellmodeUnlocked && hellmodeLocked){
-							// Shown only when both flags are true. hellmodeLocked is only ever
-							// false in this class, so this branch never runs from here.
+						if(GameObject.Find("Game Manager").GetComponent<GameControl>().hellmodeUnlocked && !hellmodeLocked){
 							if(GUI.Button(new Rect(Screen.width-400, Screen.height/2+50, 400, 50), "Challenge Chamber", subtitleStyle) && !clicked){
 								// Play click sound
 								AudioSource.PlayClipAtPoint(selectSound, transform.position);

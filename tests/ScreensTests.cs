@@ -88,6 +88,19 @@ public class ScreensTests : SceneTest {
 	}
 
 	[Fact]
+	public void UnlockedChallengeChamberStartsLevelNineAndKeepsTheStoryLevel () {
+		PlayerPrefs.SetInt("Level", 3);
+		OpenTitle();
+		Assert.DoesNotContain("[Challenge Chamber]", Host.texts);
+		Rig.Script<GameControl>("Game Manager").hellmodeUnlocked = true;
+		Host.Frame();
+		Host.Click("Challenge Chamber");
+		Host.Frame();
+		Assert.Equal(9, PlayerPrefs.GetInt("Level"));
+		Assert.Equal(3, PlayerPrefs.GetInt("TempLevel"));
+	}
+
+	[Fact]
 	public void EndOfGameJournalUntilContinueAndLevelNineGoesBack () {
 		PlayerPrefs.SetInt("EndGameStats", 1);
 		PlayerPrefs.SetInt("Level", 9);
