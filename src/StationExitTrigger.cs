@@ -19,7 +19,7 @@ public class StationExitTrigger : MonoBehaviour
 			Camera.main.farClipPlane = 2000;
 
 			GameObject.Find("Level").SetActive(false);
-			GameObject.Find("Outside").SetActive(false);
+			GameObject.Find("Outside").SetActive(true);
 			MusicControl.musicDown = true;
 			MusicControl.musicUp = false;
 			triggerOnce = true;

@@ -152,7 +152,7 @@ public class ScareTests : SceneTest {
 		Assert.Equal(CameraClearFlags.Skybox, Camera.main.clearFlags);
 		Assert.Equal(2000f, Camera.main.farClipPlane);
 		Assert.Null(GameObject.Find("Level"));
-		Assert.Null(GameObject.Find("Outside"));
+		Assert.NotNull(GameObject.Find("Outside"));
 		Enter(Rig.Script<StationExitTrigger>("Station Exit"));
 		Assert.Empty(Host.errors);
 	}
