@@ -123,6 +123,8 @@ public class FilmProjector : MonoBehaviour
 				}
 				transform.GetComponent<AudioSource>().Pause();
 				transform.GetComponent<Animation>().Stop();
+				StopCoroutine(film01Coroutine);
+				StopCoroutine(film02Coroutine);
 				transform.FindChild("Projector Spotlight").GetComponent<Light>().enabled = false;
 				// Clear before Stop so the beam's particles vanish at once instead of fading out.
 				transform.FindChild("Projector Spotlight").GetComponentInChildren<ParticleSystem>().Clear();

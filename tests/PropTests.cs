@@ -144,7 +144,7 @@ public class PropTests : SceneTest {
 			foreach (string reel in new[] { "Reel 01", "Reel 02" }) Rig.Make("Spool", Rig.Make(reel, go.transform).transform, typeof(Renderer)).GetComponent<Renderer>().enabled = false;
 			Rig.Make("Strip", Rig.Make("Film Group", Rig.Make("Mesh", go.transform).transform).transform, typeof(Renderer)).GetComponent<Renderer>().enabled = false;
 			projector = Rig.Add<FilmProjector>(go);
-			projector.filmSlide01 = new[] { new Texture2D(1, 1), new Texture2D(1, 1) };
+			projector.filmSlide01 = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
 		});
 		return projector;
 	}
@@ -172,6 +172,10 @@ public class PropTests : SceneTest {
 		Assert.False(projector.GetComponent<AudioSource>().isPlaying);
 		Assert.False(GameObject.Find("Projector Screen").GetComponent<Renderer>().enabled);
 		Assert.Contains("offSound", Host.sounds);
+		Host.Run(10f);
+		Assert.Same(projector.filmSlide01[1], photo.material.mainTexture);
+		projector.projectorSwitch();
+		Assert.Same(projector.filmSlide01[2], photo.material.mainTexture);
 	}
 
 	[Fact]

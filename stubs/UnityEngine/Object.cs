@@ -198,6 +198,8 @@ namespace UnityEngine {
 			return Host.StartCoroutine(this, (IEnumerator)Host.Call(this, methodName, null));
 		}
 
+		public void StopCoroutine (IEnumerator routine) { Host.StopCoroutine(this, routine); }
+
 		internal override Component Clone () {
 			MonoBehaviour mb = (MonoBehaviour)base.Clone();
 			mb.awoken = mb.live = mb.started = false;
