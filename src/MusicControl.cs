@@ -38,7 +38,7 @@ public class MusicControl : MonoBehaviour
 		{
 			if(Application.loadedLevelName == "Main")
 			{
-				transform.GetComponent<AudioSource>().clip = hallwayAmbience as AudioClip;
+				transform.GetComponent<AudioSource>().clip = hallwayAmbience;
 				transform.GetComponent<AudioSource>().Stop();
 			}
 		}
@@ -48,7 +48,7 @@ public class MusicControl : MonoBehaviour
 		{
 			if(Application.loadedLevelName == "Dungeon")
 			{
-				transform.GetComponent<AudioSource>().clip = horrorAmbience as AudioClip;
+				transform.GetComponent<AudioSource>().clip = horrorAmbience;
 				transform.GetComponent<AudioSource>().Stop();
 			}
 		}
@@ -57,7 +57,7 @@ public class MusicControl : MonoBehaviour
 		{
 			if(Application.loadedLevelName == "Dungeon")
 			{
-				transform.GetComponent<AudioSource>().clip = level04Ambience as AudioClip;
+				transform.GetComponent<AudioSource>().clip = level04Ambience;
 				transform.GetComponent<AudioSource>().Stop();
 			}
 		}
@@ -66,7 +66,7 @@ public class MusicControl : MonoBehaviour
 		{
 			if(Application.loadedLevelName == "Dungeon")
 			{
-				transform.GetComponent<AudioSource>().clip = level06Ambience as AudioClip;
+				transform.GetComponent<AudioSource>().clip = level06Ambience;
 				transform.GetComponent<AudioSource>().Stop();
 			}
 		}
@@ -75,7 +75,7 @@ public class MusicControl : MonoBehaviour
 		{
 			if(Application.loadedLevelName == "Dungeon")
 			{
-				transform.GetComponent<AudioSource>().clip = level07Ambience as AudioClip;
+				transform.GetComponent<AudioSource>().clip = level07Ambience;
 				transform.GetComponent<AudioSource>().Stop();
 			}
 		}
@@ -84,7 +84,7 @@ public class MusicControl : MonoBehaviour
 		{
 			if(Application.loadedLevelName == "End")
 			{
-				transform.GetComponent<AudioSource>().clip = undergroundTunnelAmbience as AudioClip;
+				transform.GetComponent<AudioSource>().clip = undergroundTunnelAmbience;
 				transform.GetComponent<AudioSource>().Stop();
 			}
 		}
