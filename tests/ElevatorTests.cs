@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 15 to 22: the elevators and the level flow.
+// The elevators and the level flow.
 public class ElevatorTests : SceneTest {
 
 	// A shaft with its car and the pieces the car's scripts find around it.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 28 to 31: the ghost lady, the girl, the skeleton and the shadow corpse, each on AIPath.
+// The ghost lady, the girl, the skeleton and the shadow corpse, each on AIPath.
 public class EnemyTests : SceneTest {
 
 	// An enemy at this offset from the player body, which faces +z; its AIPath makes for the player.

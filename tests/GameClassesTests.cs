@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The rules of the game's own classes that the jobs rest on.
+// The rules of the game's own classes that the scripts rest on.
 public class GameClassesTests : SceneTest {
 
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 23 to 27: doors, chests, drawers, picking up items and the item spawner.
+// Doors, chests, drawers, picking up items and the item spawner.
 public class ItemTests : SceneTest {
 
 	static Door MakeDoor (int room, string name = "Wood Door", bool locked = true) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 13, mouse look, and the music of job 36.
+// Mouse look, and the music by scene and level.
 public class LookAndMusicTests : SceneTest {
 
 	[Fact]

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 5 to 11: the in-game menu, thoughts and goals, captions, the inventory hint, the map, the
-// newspaper and note overlays and the touch buttons.
+// The in-game menu, thoughts and goals, captions, the inventory hint, the map, the newspaper and
+// note overlays and the touch buttons.
 public class OverlayTests : SceneTest {
 
 	[Fact]

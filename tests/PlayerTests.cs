@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 and 14: walking, camera shake and the player stage.
+// Walking, camera shake and the player stage.
 public class PlayerTests : SceneTest {
 
 	static FPSWalkerEnhanced Walker (string scene, int level) {

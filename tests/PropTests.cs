@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 35 and 36: the props the player switches, and the ambience set by level.
+// The props the player switches, and the ambience set by level.
 public class PropTests : SceneTest {
 
 	static AudioSource Source (GameObject go, string clip) {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Jobs 33 and 34: the story scares and the ambient scares.
+// The story scares and the ambient scares.
 public class ScareTests : SceneTest {
 
 	static Collider Player { get { return Camera.main.transform.parent.GetComponent<Collider>(); } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 4: the screens, through the host's own scene builders.
+// The title, intro, credits and thank-you screens, through the host's own scene builders.
 public class ScreensTests : SceneTest {
 
 	public ScreensTests () {
